@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Sets the orthographic size from the screen shape with the width fixed at 640 units.
+/// </summary>
+public class CameraAspectRatio : MonoBehaviour {
+	void Start () {
+		float desiredRatio = 6f/9f;
+		float currentRatio = (float)Screen.width / (float)Screen.height;
+		float scaleheight = currentRatio / desiredRatio;
+		Camera camera = GetComponent<Camera>();
+		float screenwidth = 640.0f;
+		float screenheight = (((float)Screen.height/(float)Screen.width) * screenwidth);
+		// For example, a 640x960 screen gives a height of 960 and a size of 4.8.
+		camera.orthographicSize = screenheight / 200;
+	}
+}

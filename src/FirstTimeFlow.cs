@@ -1,0 +1,67 @@
+using UnityEngine;
+using System.Collections;
+
+public class FirstTimeFlow : MonoBehaviour {
+
+	int nPoo ;
+	int totNumOfPoos ;
+	bool quest1Started ;
+	// Use this for initialization
+	void Start () {
+	nPoo = 0 ;
+	totNumOfPoos = 50 ;
+	}
+	
+	public void startPooAnimation () {
+			StartCoroutine(fallAlotOfPooops());
+		}
+	
+	/// <summary>
+	/// Drops one poo every 0.3 s, calling itself until the child "Box" has fallen to y 0 or below.
+	/// </summary>
+	IEnumerator fallAlotOfPooops()
+	{
+ 		quest1Started = true ;
+		yield return new WaitForSeconds(0.3f);
+		quest1Started = false  ;
+		throwPoo() ;
+		nPoo++ ;
+		
+		if(transform.Find("Box").position.y > (0f))
+		{
+			 StartCoroutine(fallAlotOfPooops()) ;
+
+		}
+		else
+		{
+			StartCoroutine(startGameDestroyThis()) ;
+		}
+	}
+
+	IEnumerator startGameDestroyThis()
+	{
+	 	     quest1Started = true ;
+		yield return new WaitForSeconds(2f);
+		quest1Started = false  ;
+
+		// After a 2 s pause this shows the start menu, then removes the intro object.
+		adBannerController.vaghteBannereAya = true ;
+		GameObject.Find("EndMenu").GetComponent<EndMenuController>().itsStartGame() ;
+		Destroy(gameObject);
+	}
+
+	void throwPoo()
+	{
+			GameObject prfob ;
+		float randomXPos = Random.Range(1.7f,4.7f);
+			// Copies the scene object "pooFTF", dropped from y 12 at a random x from 1.7 to 4.7.
+			prfob = Instantiate(GameObject.Find("pooFTF"),new Vector3(randomXPos,12f,1f),transform.rotation) as GameObject;
+			prfob.AddComponent<Rigidbody2D>();
+		prfob.GetComponent<SpriteRenderer>().enabled = true;
+		prfob.rigidbody2D.gravityScale = 1f;
+	}
+
+	// Update is called once per frame
+	void Update () {
+	}
+}
