@@ -42,7 +42,7 @@ public class cloudMove : MonoBehaviour {
 
 	/// <summary>
 	/// Horizontal velocity is moveSpeed scaled by localScale.x, and vertical velocity is kept. Past
-	/// x of 8 or -4 the direction flips.
+	/// x of 8 or -4 the direction flips, once, toward the middle.
 	/// </summary>
 	void FixedUpdate()
 	{
@@ -50,9 +50,9 @@ public class cloudMove : MonoBehaviour {
 			// Set the enemy's velocity to moveSpeed in the x direction.
 			rigidbody2D.velocity = new Vector2(transform.localScale.x * moveSpeed, rigidbody2D.velocity.y);
 		
-		if(transform.position.x > 8f){
+		if(transform.position.x > 8f && rigidbody2D.velocity.x > 0f){
 			moveSpeed=-moveSpeed;
-		}else if(transform.position.x < -4f){
+		}else if(transform.position.x < -4f && rigidbody2D.velocity.x < 0f){
 			moveSpeed=-moveSpeed;
 
 		}
