@@ -352,7 +352,7 @@ public static class Host {
 		foreach (MonoBehaviour b in Object.FindObjectsOfType<MonoBehaviour>()) if (b.started) Send(b, "Update");
 		Input.down = false;
 		foreach (Timer t in timers.ToArray()) {
-			if (t.due > time + 1e-6 || t.owner.gone) continue;
+			if (t.due > time + step / 2 || t.owner.gone) continue;
 			if (t.routine == null) {
 				t.due += t.rate;
 				Send(t.owner, t.method);
