@@ -13,6 +13,8 @@ public class FirstTimeFlow : MonoBehaviour {
 	}
 	
 	public void startPooAnimation () {
+			// quest1Started is true while a drop chain runs, so a second tap starts no second chain.
+			if(quest1Started) return ;
 			StartCoroutine(fallAlotOfPooops());
 		}
 	
