@@ -14,7 +14,7 @@ public class BirdsMove : MonoBehaviour {
 
 	public AudioSource[] sounds ;
 	private AudioSource jumpAudio ;
-	private bool quest1Started ;
+	private bool isWaiting ;
 	public Sprite[] sadSprites ;
 	
 
@@ -259,9 +259,9 @@ public class BirdsMove : MonoBehaviour {
 
 	IEnumerator makeNoGij()
 	{
-		quest1Started = true ;
+		isWaiting = true ;
 		yield return new WaitForSeconds(0.75f);
-		quest1Started = false  ;
+		isWaiting = false  ;
 		isGij = false;
 	}
 

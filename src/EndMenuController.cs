@@ -9,7 +9,7 @@ private bool moving ;
 
 GameObject go ;
 
-private bool quest1Started ;
+private bool isWaiting ;
 bool tapIsOn ;
 // Use this for initialization
 void Start()
@@ -94,12 +94,12 @@ GameObject.Find("AdObject-Main").GetComponent<RevMobSampleAppCSharp>().hideBanne
 			picture: "");
 }
 
-IEnumerator StartedQuestEndMatch()
+IEnumerator showEndMenuAfterDelay()
 {
-	quest1Started = true ;
+	isWaiting = true ;
 	
 	yield return new WaitForSeconds(1.0f);
-	quest1Started = false  ;
+	isWaiting = false  ;
 	transform.position = new Vector2 (3.2f, 6.4f) ;
 
 }
@@ -120,7 +120,7 @@ public void itsEndGame()
 		Score.bestScore = Score.score ;
 		PlayerPrefs.SetInt("BestScore", Score.bestScore);
 	}
-	StartCoroutine(StartedQuestEndMatch());
+	StartCoroutine(showEndMenuAfterDelay());
 
 }
 
@@ -134,7 +134,7 @@ void showGame()
 {
 
 	
-	StartCoroutine(turnTruISgame()) ;
+	StartCoroutine(turnTrueIsGame()) ;
 	
 	GameObject.Find("StartMenu").transform.position = new Vector2 (30.2f, 6.4f) ;
 
@@ -142,13 +142,13 @@ void showGame()
 /// <summary>
 /// The short delay stops the tap that closed the menu from also counting as game input.
 /// </summary>
-IEnumerator turnTruISgame()
+IEnumerator turnTrueIsGame()
 {
-		quest1Started = true ;
+		isWaiting = true ;
 	
 	yield return new WaitForSeconds(0.1f);
 
-	quest1Started = false  ;
+	isWaiting = false  ;
 	MainScript.isGame = true ;
 }
 public void itsStartGame()

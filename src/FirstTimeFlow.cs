@@ -5,7 +5,7 @@ public class FirstTimeFlow : MonoBehaviour {
 
 	int nPoo ;
 	int totNumOfPoos ;
-	bool quest1Started ;
+	bool isWaiting ;
 	// Use this for initialization
 	void Start () {
 	nPoo = 0 ;
@@ -13,8 +13,8 @@ public class FirstTimeFlow : MonoBehaviour {
 	}
 	
 	public void startPooAnimation () {
-			// quest1Started is true while a drop chain runs, so a second tap starts no second chain.
-			if(quest1Started) return ;
+			// isWaiting is true while a drop chain runs, so a second tap starts no second chain.
+			if(isWaiting) return ;
 			StartCoroutine(fallAlotOfPooops());
 		}
 	
@@ -23,9 +23,9 @@ public class FirstTimeFlow : MonoBehaviour {
 	/// </summary>
 	IEnumerator fallAlotOfPooops()
 	{
- 		quest1Started = true ;
+ 		isWaiting = true ;
 		yield return new WaitForSeconds(0.3f);
-		quest1Started = false  ;
+		isWaiting = false  ;
 		throwPoo() ;
 		nPoo++ ;
 		
@@ -42,9 +42,9 @@ public class FirstTimeFlow : MonoBehaviour {
 
 	IEnumerator startGameDestroyThis()
 	{
-	 	     quest1Started = true ;
+	 	     isWaiting = true ;
 		yield return new WaitForSeconds(2f);
-		quest1Started = false  ;
+		isWaiting = false  ;
 
 		// After a 2 s pause this shows the start menu, then removes the intro object.
 		adBannerController.vaghteBannereAya = true ;

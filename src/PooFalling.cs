@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class PooFalling : MonoBehaviour {
-	private bool quest1Started;
+	private bool isWaiting;
 	private bool radKarde;
 	
 	void Start () {

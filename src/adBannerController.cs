@@ -6,7 +6,7 @@ using System.Collections;
 /// first network in order that reports one ready.
 /// </summary>
 public class adBannerController : MonoBehaviour {
-	bool quest1Started;
+	bool isWaiting;
 	int bannerOrderI;
 	string randomOrder1;
 	public static bool vaghteBannereAya;
@@ -31,9 +31,9 @@ public class adBannerController : MonoBehaviour {
 	/// position once.
 	/// </summary>
 	IEnumerator callWithDelay () {
-		quest1Started = true;
+		isWaiting = true;
 		yield return new WaitForSeconds (1f);
-		quest1Started = false;
+		isWaiting = false;
 		if(vaghteBannereAya){
 			tryToShowBanner(bannerOrderI);
 		}else{
@@ -53,9 +53,9 @@ public class adBannerController : MonoBehaviour {
 	/// Called after a banner is shown, this waits three seconds and moves one step along the order.
 	/// </summary>
 	IEnumerator func1 () {
-		quest1Started = true;
+		isWaiting = true;
 		yield return new WaitForSeconds (3f);
-		quest1Started = false;
+		isWaiting = false;
 		bannerOrderI++;
 
 		RevMobSampleAppCSharp.adOrder=randomOrder1;

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class cloudMove : MonoBehaviour {
-	bool quest1Started;
+	bool isWaiting;
 	public Sprite[] sadSprites;
 	public Sprite damagedEnemy;
 	public GameObject hundredPointsUI;

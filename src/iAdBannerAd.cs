@@ -4,7 +4,7 @@ using UnityEngine;
 /// tryToShowiAd has an empty body, so calling it shows nothing.
 /// </summary>
 public class iAdBannerAd : MonoBehaviour {
-	bool quest1Started; 
+	bool isWaiting; 
 	/// <summary>
 	/// This is static and shared by all instances, and starts false.
 	/// </summary>
