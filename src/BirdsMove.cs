@@ -26,7 +26,7 @@ public class BirdsMove : MonoBehaviour {
 	private SpriteRenderer Flappyren;
 	private Transform frontCheck;
 	private bool dead = false;
-	private bool po0ped ;
+	private bool pooped ;
 	private bool canPooOwn ;
 	private int jumpSoundNumber ;
 	private int speedN ;
@@ -50,7 +50,7 @@ public class BirdsMove : MonoBehaviour {
 		// 0 to 3 are the hit and drop sounds.
 		jumpAudio = sounds[4] ;
 		canPooOwn = true;
-		po0ped = false;
+		pooped = false;
 		isGij = false;
 		rigidbody2D.gravityScale = 1;
 		radKarde= false ;
@@ -158,10 +158,10 @@ public class BirdsMove : MonoBehaviour {
 	
 
 
-		// po0ped makes this fire once per bird, and only while HP is still 1.
-		if (pos.x > 5.6f && HP == 1 && !po0ped) {
+		// pooped makes this fire once per bird, and only while HP is still 1.
+		if (pos.x > 5.6f && HP == 1 && !pooped) {
 			print("bird po0p");
-			po0ped = true;
+			pooped = true;
 			birdPOOP(pos);
 		
 		}
@@ -178,27 +178,27 @@ public class BirdsMove : MonoBehaviour {
 		canPooOwn = false;
 	print("Bird BOOB") ;
 	string name = transform.Find("head").GetComponent<SpriteRenderer>().sprite.name ;
-	GameObject prfob ;
+	GameObject poo ;
 		// The head sprite name chooses the template; birds with sprite "5a" spawn slightly more to
 		// the left.
 		if(name=="8a")
 		{
-			prfob = Instantiate(GameObject.Find("pooBird2"),new Vector3(5.38f,Bposition.y,Bposition.z),transform.rotation) as GameObject;
+			poo = Instantiate(GameObject.Find("pooBird2"),new Vector3(5.38f,Bposition.y,Bposition.z),transform.rotation) as GameObject;
 		}
 	else if(name=="5a")
 		{
-			prfob = Instantiate(GameObject.Find("pooBird3"),new Vector3(5.36f,Bposition.y,Bposition.z),transform.rotation) as GameObject;
+			poo = Instantiate(GameObject.Find("pooBird3"),new Vector3(5.36f,Bposition.y,Bposition.z),transform.rotation) as GameObject;
 		}
 		else{
-			prfob = Instantiate(GameObject.Find("pooBird1"),new Vector3(5.38f,Bposition.y,Bposition.z),transform.rotation) as GameObject;
+			poo = Instantiate(GameObject.Find("pooBird1"),new Vector3(5.38f,Bposition.y,Bposition.z),transform.rotation) as GameObject;
 		}
 		
 		// Keeps the new poo from colliding with the bird that dropped it.
-		Physics2D.IgnoreCollision(prfob.collider2D, gameObject.collider2D);
-		prfob.AddComponent<Rigidbody2D>();
-		prfob.GetComponent<SpriteRenderer>().enabled = true;
-		prfob.rigidbody2D.gravityScale = 0;
-		prfob.rigidbody2D.velocity = new Vector2(0, -3.5f);
+		Physics2D.IgnoreCollision(poo.collider2D, gameObject.collider2D);
+		poo.AddComponent<Rigidbody2D>();
+		poo.GetComponent<SpriteRenderer>().enabled = true;
+		poo.rigidbody2D.gravityScale = 0;
+		poo.rigidbody2D.velocity = new Vector2(0, -3.5f);
 	}
 
 	void OnCollisionEnter2D(Collision2D col)

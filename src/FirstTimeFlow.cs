@@ -54,13 +54,13 @@ public class FirstTimeFlow : MonoBehaviour {
 
 	void throwPoo()
 	{
-			GameObject prfob ;
+			GameObject poo ;
 		float randomXPos = Random.Range(1.7f,4.7f);
 			// Copies the scene object "pooFTF", dropped from y 12 at a random x from 1.7 to 4.7.
-			prfob = Instantiate(GameObject.Find("pooFTF"),new Vector3(randomXPos,12f,1f),transform.rotation) as GameObject;
-			prfob.AddComponent<Rigidbody2D>();
-		prfob.GetComponent<SpriteRenderer>().enabled = true;
-		prfob.rigidbody2D.gravityScale = 1f;
+			poo = Instantiate(GameObject.Find("pooFTF"),new Vector3(randomXPos,12f,1f),transform.rotation) as GameObject;
+			poo.AddComponent<Rigidbody2D>();
+		poo.GetComponent<SpriteRenderer>().enabled = true;
+		poo.rigidbody2D.gravityScale = 1f;
 	}
 
 	// Update is called once per frame

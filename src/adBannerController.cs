@@ -47,12 +47,12 @@ public class adBannerController : MonoBehaviour {
 	}
 
 	public void tryToShowNextBanner () {
-		StartCoroutine(this.func1());
+		StartCoroutine(this.showNextBannerAfterDelay());
 	}
 	/// <summary>
 	/// Called after a banner is shown, this waits three seconds and moves one step along the order.
 	/// </summary>
-	IEnumerator func1 () {
+	IEnumerator showNextBannerAfterDelay () {
 		isWaiting = true;
 		yield return new WaitForSeconds (3f);
 		isWaiting = false;
@@ -71,12 +71,12 @@ public class adBannerController : MonoBehaviour {
 	
 	//バナーの表示順を受け取って、指定番目の企業広告を表示。
 	public void tryToShowBanner(int bannerI){
-		string killmeplz = RevMobSampleAppCSharp.adOrder;
+		string order = RevMobSampleAppCSharp.adOrder;
 
-		killmeplz = randomOrder1;
+		order = randomOrder1;
 
 		//adOrderIの指し示す順番の企業Noを取得。
-		int comanyI = int.Parse(killmeplz.Substring(bannerI-1, 1));
+		int comanyI = int.Parse(order.Substring(bannerI-1, 1));
 
 		// Network 1 is never shown. It becomes 2, and the position is advanced past it.
 		if(comanyI==1){
@@ -113,7 +113,7 @@ public class adBannerController : MonoBehaviour {
 
 			GameObject.Find("Score4").guiText.text="canShowFullscreenAd : "+"True";
 
-			string killmeplz = RevMobSampleAppCSharp.adIntersitialOrder;
+			string order = RevMobSampleAppCSharp.adIntersitialOrder;
 
 			int randomIntersitial1=(int)Random.Range(1f,2.99f);
 			string firstDeterminedInteserialOrderStr="";
@@ -125,13 +125,13 @@ public class adBannerController : MonoBehaviour {
 			}
 
 			GameObject.Find("Score3").guiText.text=firstDeterminedInteserialOrderStr;
-			killmeplz=firstDeterminedInteserialOrderStr;
+			order=firstDeterminedInteserialOrderStr;
 			// The loop takes digits in order and stops at the first network that has an ad
 			// available.
-			for(int adIntersitialOrderI=1;adIntersitialOrderI<(killmeplz.Length+1);adIntersitialOrderI++){
+			for(int adIntersitialOrderI=1;adIntersitialOrderI<(order.Length+1);adIntersitialOrderI++){
 				
 				//adOrderIの指し示す順番の企業Noを取得。
-				int comanyI=int.Parse(killmeplz.Substring(adIntersitialOrderI-1, 1));
+				int comanyI=int.Parse(order.Substring(adIntersitialOrderI-1, 1));
 				Debug.Log("comanyII : "+comanyI);
 				if(comanyI==1){
 					if(CBUIManager2.chartBoostIsAvaiable){
