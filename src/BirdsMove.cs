@@ -85,9 +85,8 @@ public class BirdsMove : MonoBehaviour {
 		// Maps speedN 1 to 5 linearly onto x force 13 to 21, e.g. speedN 3 gives 13 + 2 * 2 = 17.
 		float c =  a + ((b - a) / 4f) * (speedN - 1);
 		
-		float f1 = c;
 		float f2 = Random.Range(20f, 30f);
-		force1 = new Vector2(f1,f2);
+		force1 = new Vector2(c,f2);
 		
 	}
 
@@ -241,7 +240,7 @@ public class BirdsMove : MonoBehaviour {
 		
 		}
 	if(col.gameObject.tag == "goldoon"){
-		int roll = (int)Random.Range(0, 5f / 2);
+		int roll = (int)Random.Range(0, 2.5f);
 		if(roll == 0 )
 		{
 			

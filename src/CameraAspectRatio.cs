@@ -5,9 +5,6 @@ using UnityEngine;
 /// </summary>
 public class CameraAspectRatio : MonoBehaviour {
 	void Start () {
-		float desiredRatio = 6f/9f;
-		float currentRatio = (float)Screen.width / (float)Screen.height;
-		float scaleheight = currentRatio / desiredRatio;
 		Camera camera = GetComponent<Camera>();
 		float screenwidth = 640.0f;
 		float screenheight = (((float)Screen.height/(float)Screen.width) * screenwidth);

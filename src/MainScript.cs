@@ -17,7 +17,7 @@ public class MainScript : MonoBehaviour {
 		int kinds = GameObject.Find("Spawner").GetComponent<Spawner>().enemies.Length;
 		birdsOrder = new int[1002];
 		birdsSpeed = new int[1002];
-		for (int i = 0; i < 1002; i++) {
+		for (int i = 0; i < birdsOrder.Length; i++) {
 			birdsOrder[i] = Random.Range(1, kinds + 1);
 			birdsSpeed[i] = Random.Range(1, 6);
 		}
