@@ -8,13 +8,13 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One short test for each job in the jobs table, then the rules they rest on. Each starts from cleared PlayerPrefs
+/// One short test for each thing the game does, then the rules they rest on. Each starts from cleared PlayerPrefs
 /// and a fresh load of the example's scene, and drives the engine stand-in's loop as the example does.
 /// </summary>
-public class JobTests {
+public class GameTests {
 	List<string> log = new List<string>();
 
-	public JobTests () {
+	public GameTests () {
 		PlayerPrefs.DeleteAll();
 		MainScript.isGame = false;
 		adBannerController.vaghteBannereAya = false;
@@ -288,7 +288,7 @@ public class JobTests {
 		Assert.Equal(2, log.Count(l => l.StartsWith("Hit ")));
 	}
 
-	// The rules and branches that the jobs rest on.
+	// The rules and branches that those rest on.
 
 	[Fact]
 	public void ScoreShowsOneTwoOrThreeDigits () {
